@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// HitPoint cuts incoming damage by TotalEffectPercentage.
+/// </summary>
+public class DamageReductionEffectGetter : ItemEffectGetter
+{
+
+}

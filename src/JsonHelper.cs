@@ -1,0 +1,21 @@
+using System;
+using UnityEngine;
+
+public static class JsonHelper
+{
+    public static T[] FromJson<T>(string json)
+    {
+        Wrapper<T> wrapper = JsonUtility.FromJson<Wrapper<T>>(json);
+        return wrapper.Items;
+    }
+    public static string ToJson<T>(T[] array)
+    {
+        Wrapper<T> wrapper = new Wrapper<T> { Items = array };
+        return JsonUtility.ToJson(wrapper);
+    }
+    [Serializable]
+    private class Wrapper<T>
+    {
+        public T[] Items;
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses SteveAokiDjSkill behaviour unchanged.
+/// </summary>
+public class LeizerDjSkill : SteveAokiDjSkill
+{
+}

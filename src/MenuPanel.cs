@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the Animator that drives this menu panel.
+/// </summary>
+public class MenuPanel : MonoBehaviour
+{
+	public Animator Animator;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Requirement : MonoBehaviour
+{
+    public bool MetRequirement;
+
+    public virtual bool HasMetRequirement()
+    {
+        return true;
+    }
+}
