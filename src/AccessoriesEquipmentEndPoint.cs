@@ -1,4 +1,3 @@
-using ClotheSystem;
 using UnityEngine;
 
 public class AccessoriesEquipmentEndPoint : EquipmentEndPoint

@@ -5,7 +5,7 @@ public class AutoPlayStatusChangerEventAction : EventAction
 
 
     public AutoPlayController AutoPlayController;
-    public AutoPlayController.AutoPlayState AutoPlayState;
+    public AutoPlayController.State AutoPlayState;
 
     public override void EventEndingAction()
     {

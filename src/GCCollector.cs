@@ -1,10 +1,8 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using UnityEngine.Purchasing.MiniJSON;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 
 /// <summary>
 /// Intermediate scene that shows a tip, unloads unused assets, collects garbage and then loads the

@@ -87,6 +87,11 @@ public class Gauntlet : Controller
         return Multiplier*wave;
     }
 
+    public static class PlayerStatus
+    {
+        public const int IsDead = 0;
+    }
+
     public static int GetPlayerStatus(int index)
     {
         // by default, the player is alive(1) otherwise, player is dead(0)

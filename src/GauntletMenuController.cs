@@ -1,6 +1,5 @@
 using SA.Android.Content;
 using SA.Android.App;
-using SA.Android.Auth;
 using SA.Android.GMS.Auth;
 using SA.Android.GMS.Games;
 using SA.Android.GMS.Common;

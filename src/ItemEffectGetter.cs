@@ -25,6 +25,7 @@ public class ItemEffectGetter : MonoBehaviour
     public virtual void AddValuePercentage(float value)
     {
         TotalEffectPercentage += value;
+        Effect(value);
     }
 
     protected virtual void Effect(float value)

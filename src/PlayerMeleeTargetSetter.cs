@@ -93,7 +93,7 @@ public class PlayerMeleeTargetSetter : PlayerTargetSetter
         }
 
         // Picks up a passing enemy only while idle and without a target.
-        if (Target == null && BattleCharacter.DefaultAction.Movement.CurrentMovementState == DefaultAction.MovementState.Idle)
+        if (Target == null && BattleCharacter.DefaultAction.Movement.CurrentMovementState == Movement.MovementState.Idle)
         {
             TargetGetter targetGetter = other.GetComponent<TargetGetter>();
             if (targetGetter == null)

@@ -53,7 +53,7 @@ public class PlayerTargetSetter : TargetSetter
     /// </summary>
     public bool CanAutoAttack()
     {
-        return BattleCharacter.DefaultAction.Movement.CurrentMovementState != DefaultAction.MovementState.Idle
+        return BattleCharacter.DefaultAction.Movement.CurrentMovementState != Movement.MovementState.Idle
             || !Clicker.enabled
             || BattleCharacter.BattleArchitect.AutoPlayController.CurrentAutoPlayState == AutoPlayController.State.off
             || BattleCharacter.BattleArchitect.InputController.CurrentState == InputController.State.DialogueOnly

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ActiveGameObject
+{
+    public GameObject GameObject;
+    public bool Active;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Told by DefaultAction each time its action takes effect.
+/// </summary>
+public interface IActionPerformedListener
+{
+    void ActionPerformedEffect();
+}
