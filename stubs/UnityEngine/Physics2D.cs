@@ -93,7 +93,7 @@ namespace UnityEngine
         public Vector2 offset { get; set; }
 
         /// <summary>The Rigidbody2D on this object or the nearest parent, as Unity attaches it.</summary>
-        public Rigidbody2D attachedRigidbody
+        internal Rigidbody2D attachedRigidbody
         {
             get
             {
