@@ -83,8 +83,7 @@ public class InventorySlotDetailsPanel : InventorySlot
     void SetUpgradeButtonToRankUp()
     {
         UpgradeButton.image.sprite = RankUpUpgradeButtonSprite;
-        // The button is hidden here even though its sprite and label switch to rank-up.
-        UpgradeButton.gameObject.SetActive(false);
+        UpgradeButton.gameObject.SetActive(true);
         UpgradeValueLabel.text = rankUpLabel;
         LevelValueLabel.text = maxLabel;
     }
