@@ -12,6 +12,8 @@ namespace Host
             SceneManager.RegisterScene(GameData.BootScene, BuildBoot);
             SceneManager.RegisterScene(GameData.GcScene, BuildGcCollector);
             SceneManager.RegisterScene(GameData.MenuScene, MenuScene.Create);
+            StageScene.Register();
+            SceneManager.RegisterScene(GameData.GauntletScene, GauntletScene.Create);
         }
 
         /// <summary>
