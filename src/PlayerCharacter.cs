@@ -50,6 +50,7 @@ public class PlayerCharacter : BattleCharacter
 		// 0.02 = 10.
 		DefaultAction.ApplyLevel(Level - 1);
 		HitPoint.ApplyLevel(Level - 1);
+		HitPoint.MaxLife = HitPoint.CurrentLife;
 		BattleSpriteRendererController.Initialize();
 		EquippedSkillsController.Initialize();
 	}

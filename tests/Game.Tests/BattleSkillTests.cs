@@ -94,8 +94,7 @@ namespace Game.Tests
         [InlineData(Bass, 0)] [InlineData(Bass, 1)] [InlineData(Bass, 2)]
         [InlineData(Vocalist, 0)] [InlineData(Vocalist, 1)] [InlineData(Vocalist, 2)]
         [InlineData(Guitarist, 0)] [InlineData(Guitarist, 1)] [InlineData(Guitarist, 2)]
-        [InlineData(Drummer, 0, Skip = "First-commit fault: the life bonus raises CurrentLife but not MaxLife, and the first regen tick (HitPoint.Heal) clamps it back (notes-stage.md)")]
-        [InlineData(Drummer, 1)] [InlineData(Drummer, 2)]
+        [InlineData(Drummer, 0)] [InlineData(Drummer, 1)] [InlineData(Drummer, 2)]
         public void PassiveSkillAddsItsStatWhenTheBattleStarts(int member, int skill)
         {
             EquipPassive(member, skill);
