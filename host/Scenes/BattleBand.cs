@@ -262,7 +262,6 @@ namespace Host
                     break;
                 case LeadGuitaristSkill2 s:
                     s.LeadGuitaristSkill2Projectile = Bullet<LeadGuitaristSkill2Projectile>("Special Bullet");
-                    s.LeadGuitaristSkill2Projectile.Radius = 6f;
                     break;
                 case LeadGuitaristSkill3 s:
                     LeadGuitaristSpotLight spot = s.LeadGuitaristSpotLight = B.Make<LeadGuitaristSpotLight>("Spotlight", go, false);
