@@ -54,11 +54,8 @@ namespace SA.Android.GMS.Auth
 
     public class AN_GoogleSignInResult : AN_Result
     {
-        public AN_GoogleSignInAccount Account { get; }
-
         internal AN_GoogleSignInResult(AN_GoogleSignInAccount account) : base(account != null)
         {
-            Account = account;
         }
     }
 

@@ -34,7 +34,6 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        readonly Dictionary<string, int> ints = new Dictionary<string, int>();
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         RuntimeAnimatorController controller;
         AnimationClip currentClip;
@@ -48,7 +47,6 @@ namespace UnityEngine
                 if (ReferenceEquals(value, controller)) return;
                 controller = value;
                 bools.Clear();
-                ints.Clear();
                 floats.Clear();
                 currentClip = null;
             }
@@ -63,9 +61,8 @@ namespace UnityEngine
 
         public void ResetTrigger(string name) { bools[name] = false; }
 
-        public void SetInteger(string name, int value) { ints[name] = value; }
-
-        public int GetInteger(string name) { return ints.TryGetValue(name, out int value) ? value : 0; }
+        // Nothing reads integer parameters back, so they are not kept.
+        public void SetInteger(string name, int value) { }
 
         public void SetFloat(string name, float value) { floats[name] = value; }
 

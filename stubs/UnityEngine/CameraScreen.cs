@@ -1,4 +1,4 @@
-// Plain stand-in for the Unity engine's Camera, Screen, Resolution, Display and Font, written for this project.
+// Plain stand-in for the Unity engine's Camera, Screen, Resolution and Display, written for this project.
 // Cameras are orthographic, unrotated, and map screen pixels to world units through Screen.width/height.
 
 namespace UnityEngine
@@ -12,13 +12,13 @@ namespace UnityEngine
 
     public static class Screen
     {
-        /// <summary>Screen width in pixels; the host sets it (1920 by default).</summary>
-        public static int width { get; set; } = 1920;
+        /// <summary>Screen width in pixels (1920).</summary>
+        public static int width { get; } = 1920;
 
-        /// <summary>Screen height in pixels; the host sets it (1080 by default).</summary>
-        public static int height { get; set; } = 1080;
+        /// <summary>Screen height in pixels (1080).</summary>
+        public static int height { get; } = 1080;
 
-        public static bool fullScreen { get; set; } = true;
+        public static bool fullScreen { get; } = true;
 
         /// <summary>The one resolution this screen offers: its current size.</summary>
         public static Resolution[] resolutions
@@ -34,8 +34,6 @@ namespace UnityEngine
         // Display 0 is always on; there is no other monitor to switch on.
         public void Activate(int width, int height, int refreshRate) { }
     }
-
-    public class Font : Object { }
 
     public class Camera : Behaviour
     {

@@ -1,5 +1,5 @@
 // Plain stand-in for the Unity engine's player loop, written for this project: the host-facing driver
-// (Engine.Reset/Step/RunFrames/RunSeconds/RunUntil/BeginBuild/EndBuild) and the lifecycle of MonoBehaviours.
+// (Engine.Reset/Step/RunFrames/RunUntil/BeginBuild/EndBuild) and the lifecycle of MonoBehaviours.
 // Frame order: Start (pending), FixedUpdate + Physics2D.Step per 0.02 s of scaled time, Start (pending), Update,
 // Invoke calls, coroutines, LateUpdate, OnGUI, end-of-frame coroutines, deferred Destroy, scene load.
 using System;
@@ -15,7 +15,6 @@ namespace UnityEngine
         public const float FrameTime = 1f / 30;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
-        internal static readonly HashSet<GameObject> dontDestroyOnLoad = new HashSet<GameObject>();
         internal static int frameCount;
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<MonoBehaviour> buildPending = new List<MonoBehaviour>();
@@ -36,9 +35,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Destroys every object at once (no messages), forgets coroutines, Invoke calls, pending loads and the
-        /// DontDestroyOnLoad set, and resets the clock, input and the Random seed. Registered scenes are kept;
-        /// PlayerPrefs are untouched.
+        /// Destroys every object at once (no messages), forgets coroutines, Invoke calls and pending loads, and
+        /// resets the clock, input and the Random seed. Registered scenes are kept; PlayerPrefs are untouched.
         /// </summary>
         public static void Reset()
         {
@@ -53,7 +51,6 @@ namespace UnityEngine
             pendingDestroy.Clear();
             invocations.Clear();
             endOfFrameOperations.Clear();
-            dontDestroyOnLoad.Clear();
             Coroutines.Clear();
             buildDepth = 0;
             inFrame = false;
@@ -117,12 +114,6 @@ namespace UnityEngine
             for (int i = 0; i < n; i++) Step();
         }
 
-        /// <summary>Runs as many frames as cover realSeconds.</summary>
-        public static void RunSeconds(float realSeconds)
-        {
-            RunFrames((int)Math.Ceiling(realSeconds / FrameTime - 1e-4));
-        }
-
         /// <summary>Steps until cond() holds (checked before each frame) or maxRealSeconds have passed.</summary>
         public static bool RunUntil(Func<bool> cond, float maxRealSeconds)
         {
@@ -146,18 +137,6 @@ namespace UnityEngine
             buildPending.Clear();
             foreach (MonoBehaviour mb in built) mb.pendingBuild = false;
             foreach (MonoBehaviour mb in built) Wake(mb);
-        }
-
-        /// <summary>Sends OnApplicationFocus(hasFocus) to the enabled behaviours of active objects.</summary>
-        public static void SendApplicationFocus(bool hasFocus)
-        {
-            foreach (MonoBehaviour mb in behaviours.ToArray())
-            {
-                if (!mb.destroyed && mb.awoken && mb.enabled && mb.gameObject.activeInHierarchy)
-                {
-                    Messages.Send(mb, "OnApplicationFocus", hasFocus);
-                }
-            }
         }
 
         internal static void Register(GameObject go) { objects.Add(go); }
@@ -374,7 +353,6 @@ namespace UnityEngine
             foreach (Transform child in go.transform.children.ToArray()) DestroyTree(child.gameObject);
             go.destroyed = true;
             objects.RemoveAll(o => ReferenceEquals(o, go));
-            dontDestroyOnLoad.Remove(go);
         }
 
         internal static void CompleteAtEndOfFrame(AsyncOperation op) { endOfFrameOperations.Add(op); }
@@ -395,7 +373,7 @@ namespace UnityEngine
             pendingSceneOperation = null;
             foreach (GameObject go in objects.ToArray())
             {
-                if (!go.destroyed && go.transform.parentTransform == null && !dontDestroyOnLoad.Contains(go)) DestroyNow(go);
+                if (!go.destroyed && go.transform.parentTransform == null) DestroyNow(go);
             }
             SceneManager.activeIndex = index;
             BeginBuild();

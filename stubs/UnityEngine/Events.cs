@@ -11,7 +11,6 @@ namespace UnityEngine.Events
     public enum UnityEventCallState
     {
         Off = 0,
-        EditorAndRuntime = 1,
         RuntimeOnly = 2
     }
 
@@ -58,20 +57,15 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         readonly List<UnityAction<T0>> persistentCalls = new List<UnityAction<T0>>();
-        readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
 
-        public void AddListener(UnityAction<T0> call) { calls.Add(call); }
-
-        public void RemoveAllListeners() { calls.Clear(); }
-
-        /// <summary>Host-facing: adds a call as the Inspector wires one; RemoveAllListeners leaves it.</summary>
+        /// <summary>Host-facing: adds a call as the Inspector wires one.</summary>
         public void AddPersistentListener(UnityAction<T0> call)
         {
             persistentCalls.Add(call);
             persistentStates.Add(UnityEventCallState.RuntimeOnly);
         }
 
-        /// <summary>Calls the persistent listeners that are on, then the runtime ones in the order added.</summary>
+        /// <summary>Calls the persistent listeners that are on, in the order added.</summary>
         public void Invoke(T0 arg0)
         {
             List<UnityAction<T0>> toCall = new List<UnityAction<T0>>();
@@ -79,7 +73,6 @@ namespace UnityEngine.Events
             {
                 if (persistentStates[i] != UnityEventCallState.Off) toCall.Add(persistentCalls[i]);
             }
-            toCall.AddRange(calls);
             foreach (UnityAction<T0> call in toCall) call(arg0);
         }
     }

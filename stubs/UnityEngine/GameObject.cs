@@ -93,23 +93,6 @@ namespace UnityEngine
             foreach (Transform child in go.ownTransform.children) CollectInChildren(child.go, result);
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            T[] found = GetComponentsInChildren<T>();
-            return found.Length > 0 ? found[0] : default(T);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = ownTransform; t != null; t = t.parentTransform)
-            {
-                if (!t.go.activeInHierarchy) continue;
-                T found = t.go.GetComponent<T>();
-                if (found != null) return found;
-            }
-            return default(T);
-        }
-
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         /// <summary>

@@ -157,12 +157,10 @@ namespace UnityEngine
 
     public struct Bounds
     {
-        Vector3 boundsCenter;
         Vector3 boundsSize;
 
-        public Bounds(Vector3 center, Vector3 size) { boundsCenter = center; boundsSize = size; }
+        internal Bounds(Vector3 size) { boundsSize = size; }
 
-        internal Vector3 center { get { return boundsCenter; } }
         public Vector3 size { get { return boundsSize; } }
     }
 

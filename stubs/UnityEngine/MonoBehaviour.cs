@@ -40,16 +40,6 @@ namespace UnityEngine
             }
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null && routine.owner == this) Coroutines.Stop(routine);
-        }
-
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine c in coroutines.ToArray()) Coroutines.Stop(c);
-        }
-
         /// <summary>Calls the named method (any visibility) after time seconds of scaled game time.</summary>
         public void Invoke(string methodName, float time)
         {

@@ -55,14 +55,6 @@ namespace UnityEngine
             Engine.RequestDestroy(obj);
         }
 
-        /// <summary>Keeps the root GameObject of target alive across scene loads.</summary>
-        public static void DontDestroyOnLoad(Object target)
-        {
-            if (target == null) return;
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null) Engine.dontDestroyOnLoad.Add(go);
-        }
-
         /// <summary>The first component of type T on an active object, or null.</summary>
         public static T FindObjectOfType<T>() where T : Object
         {

@@ -16,7 +16,7 @@ namespace UnityEngine
 
         int mask;
 
-        public int value { get { return mask; } set { mask = value; } }
+        public int value { get { return mask; } }
 
         public static implicit operator int(LayerMask mask) { return mask.mask; }
 
@@ -31,17 +31,6 @@ namespace UnityEngine
             return -1;
         }
 
-        public static int GetMask(params string[] layerNames)
-        {
-            int result = 0;
-            foreach (string layerName in layerNames)
-            {
-                int layer = NameToLayer(layerName);
-                if (layer != -1) result |= 1 << layer;
-            }
-            return result;
-        }
-
         /// <summary>Host-facing: names a project layer (the project settings' layer table).</summary>
         public static void SetLayerName(int layer, string layerName)
         {
@@ -52,13 +41,11 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         Collider2D hitCollider;
-        Vector2 hitPoint;
         float hitDistance;
 
-        internal RaycastHit2D(Collider2D collider, Vector2 point, float distance)
+        internal RaycastHit2D(Collider2D collider, float distance)
         {
             hitCollider = collider;
-            hitPoint = point;
             hitDistance = distance;
         }
 
@@ -73,8 +60,6 @@ namespace UnityEngine
                 return body != null ? body.transform : hitCollider.transform;
             }
         }
-
-        public Vector2 point { get { return hitPoint; } }
 
         public float distance { get { return hitDistance; } }
 
@@ -112,9 +97,7 @@ namespace UnityEngine
             {
                 Vector2 half = HalfExtents();
                 float r = Radius();
-                Vector2 center = WorldCenter();
-                return new Bounds(new Vector3(center.x, center.y, transform.position.z),
-                    new Vector3((half.x + r) * 2, (half.y + r) * 2, 0));
+                return new Bounds(new Vector3((half.x + r) * 2, (half.y + r) * 2, 0));
             }
         }
 
@@ -141,19 +124,6 @@ namespace UnityEngine
 
         /// <summary>Corner radius of the shape in world units (zero for a box).</summary>
         internal virtual float Radius() { return 0; }
-
-        /// <summary>The point of this shape nearest to p (p itself when p is inside).</summary>
-        internal Vector2 ClosestPoint(Vector2 p)
-        {
-            Vector2 c = WorldCenter();
-            Vector2 h = HalfExtents();
-            Vector2 q = new Vector2(Math.Clamp(p.x, c.x - h.x, c.x + h.x), Math.Clamp(p.y, c.y - h.y, c.y + h.y));
-            float r = Radius();
-            Vector2 d = p - q;
-            float len = (float)Math.Sqrt(d.x * d.x + d.y * d.y);
-            if (len <= r) return p;
-            return q + d * (r / len);
-        }
     }
 
     public class BoxCollider2D : Collider2D
@@ -237,8 +207,7 @@ namespace UnityEngine
                 float? t = SweepRoundedBox(origin, dir, maxDistance, center, h, r);
                 if (t == null) continue;
 
-                Vector2 moved = origin + dir * t.Value;
-                hits.Add(new RaycastHit2D(collider, collider.ClosestPoint(moved), t.Value));
+                hits.Add(new RaycastHit2D(collider, t.Value));
                 Vector2 toCenter = center - origin;
                 tieBreaks.Add(toCenter.x * toCenter.x + toCenter.y * toCenter.y);
             }

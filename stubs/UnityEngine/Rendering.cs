@@ -115,7 +115,7 @@ namespace UnityEngine
 
         public int fontSize { get; set; }
 
-        public GUIStyleState normal { get; set; } = new GUIStyleState();
+        public GUIStyleState normal { get; } = new GUIStyleState();
     }
 
     public static class GUI

@@ -61,7 +61,6 @@ namespace UnityEngine.UI
                 if (targetImage == null) targetImage = GetComponent<Image>();
                 return targetImage;
             }
-            set { targetImage = value; }
         }
 
         public SpriteState spriteState { get; set; }
@@ -80,9 +79,9 @@ namespace UnityEngine.UI
 
         float currentValue;
 
-        public float minValue { get; set; } = 0f;
+        public float minValue { get; } = 0f;
 
-        public float maxValue { get; set; } = 1f;
+        public float maxValue { get; } = 1f;
 
         public SliderEvent onValueChanged { get; } = new SliderEvent();
 

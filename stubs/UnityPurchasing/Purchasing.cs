@@ -14,8 +14,7 @@ namespace UnityEngine.Purchasing
 
     public enum PurchaseProcessingResult
     {
-        Complete,
-        Pending,
+        Pending = 1,
     }
 
     public enum PurchaseFailureReason
