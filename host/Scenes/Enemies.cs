@@ -69,7 +69,8 @@ namespace Host
                     guard.ZombieBodyGuardEnemySkill = dash;
                     break;
                 default:
-                    throw new System.ArgumentException("no enemy kind " + kind);
+                    enemy = RangedKind(kind) ?? BossKind(kind) ?? throw new System.ArgumentException("no enemy kind " + kind);
+                    break;
             }
             enemyPrefabs[kind] = enemy.gameObject;
             return enemy.gameObject;
@@ -81,6 +82,8 @@ namespace Host
         /// </summary>
         static Enemy Boss(BossInGameEvent bossEvent, string kind)
         {
+            if (kind != Enemies.Boss)
+                return OtherBoss(bossEvent, kind);
             Enemy enemy = EnemyBody(kind, null, 500f, false, true);
             enemy.transform.position = new Vector3(36f, -6f, 0f);
             enemy.DjGauntletPoint = 100;
