@@ -38,11 +38,13 @@ namespace Host
                 int s = System.Array.IndexOf(GameData.StageNames[d], name);
                 if (s < 0)
                     continue;
-                return new StageSpec
+                StageSpec stage = new StageSpec
                 {
                     Name = name, District = d + 1, StageTitle = "STAGE " + (d + 1) + "-" + (s + 1),
                     Tutorial = d == 0 && s == 0, EnemyHpIncrement = 40f * d, EnemyDamageIncrement = 2f * d,
                 };
+                if (name == "D2Stage2") { stage.Waves = BossEnemies.D2Stage2Waves; stage.Boss = BossEnemies.Smoker; }
+                return stage;
             }
             return new StageSpec { Name = name };
         }
