@@ -43,6 +43,7 @@ namespace Host
                     Name = name, District = d + 1, StageTitle = "STAGE " + (d + 1) + "-" + (s + 1),
                     Tutorial = d == 0 && s == 0, EnemyHpIncrement = 40f * d, EnemyDamageIncrement = 2f * d,
                 };
+                if (name == "D2Stage1") stage.Waves = new[] { new[] { Enemies.Roadie, RangedEnemies.Arsonist, RangedEnemies.Ninja, RangedEnemies.Raver } };
                 if (name == "D2Stage2") { stage.Waves = BossEnemies.D2Stage2Waves; stage.Boss = BossEnemies.Smoker; }
                 return stage;
             }
