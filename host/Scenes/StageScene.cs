@@ -29,6 +29,8 @@ namespace Host
         public int[] RunnerHeals = { 2 };
         public float RunnerDelay = 1.5f;
         public bool Gauntlet;
+        /// <summary>More events of the battle segment, added after the tutorial and before the waves.</summary>
+        public System.Action<StageSegment> ExtraEvents;
 
         /// <summary>The stage of the map with this scene name: district from its place in GameData.StageNames.</summary>
         public static StageSpec Of(string name)
@@ -391,6 +393,7 @@ namespace Host
                 Dialogue(battle);
             if (spec.Tutorial)
                 Tutorial(battle);
+            spec.ExtraEvents?.Invoke(battle);
             for (int w = 0; w < spec.Waves.Length; w++)
                 Wave(battle, w);
             if (spec.Boss != null)
