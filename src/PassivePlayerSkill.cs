@@ -5,7 +5,7 @@ public class PassivePlayerSkill : PlayerSkill
     /// <summary>
     /// Subclasses add their stat bonus here; it runs once when the skill is equipped.
     /// </summary>
-    public virtual void Initialize()
+    public override void Initialize()
     {
 
     }
