@@ -190,7 +190,7 @@ namespace Host
             dj.DjPreview = B.Image("DJ Preview", panel);
             dj.DjSkillDescriptionValueLabel = B.Text("DJ Description", panel);
             B.Fill(dj);
-            dj.MenuDjSkillsButtons = new MenuDjSkillsButton[2];
+            dj.MenuDjSkillsButtons = new MenuDjSkillsButton[5];
             for (int i = 0; i < dj.MenuDjSkillsButtons.Length; i++)
             {
                 Button button = B.Button("DJ " + (i + 1), panel);

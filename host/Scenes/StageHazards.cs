@@ -48,10 +48,10 @@ namespace Host
         public const string SawDeactivateTag = "D4SideStage6 Completed";
 
         /// <summary>
-        /// Three more DJs after the menu's two, picked by "Current Dj Skill Index" 2 to 4: a plain
+        /// The DJs after the first two, picked by "Current Dj Skill Index" 2 to 4: a plain
         /// blast, a blast that leaves a burning floor, and a blast that stuns for up to MaxDuration.
         /// </summary>
-        public static void Djs(StageSegment segment)
+        static void MoreDjs()
         {
             DJSkillController dj = arch.DjSkillController;
             GameObject djs = B.Go("More DJs", manager);

@@ -295,6 +295,7 @@ namespace Host
             second.CameraController = arch.CameraController;
             second.SleepExternalEffect = sleep;
             dj.DjSkills = new DjSkill[] { first, second };
+            MoreDjs();
         }
 
         static T Dj<T>(GameObject parent, string name, int number) where T : DjSkill

@@ -47,7 +47,6 @@ namespace Game.Tests
             Set(DJSkillController.CurrentDjSkillIndexTag, dj);
             StageSpec spec = Spec(Enemies.Roadie, Enemies.Roadie, Enemies.Roadie, Enemies.Roadie);
             spec.Waves = new[] { spec.Waves[0], new[] { Enemies.Bodyguard, Enemies.Bodyguard } };
-            spec.ExtraEvents = StageScene.Djs;
             Play(spec);
             Assert.Equal(Find<DJSkillController>().DjSkills[dj].Name, Label("DJ Name"));
             Until(() => Pressable("DJ Skill") && Guards().Length == 2, 60f);
