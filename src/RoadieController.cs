@@ -26,11 +26,6 @@ public class RoadieController : Controller
     /// </summary>
     public int SkipGemCostPerHour;
 
-    void Start()
-    {
-        Initialize();
-    }
-
     public override void Initialize()
     {
         for (int i = 0; i < RoadieDestinationPickerPanels.Length; i++)

@@ -86,6 +86,7 @@ namespace Host
         static void Roadies()
         {
             RoadieController roadies = manager.AddComponent<RoadieController>();
+            controllers.Add(roadies);
             roadies.MenuArchitect = arch;
             roadies.SkipGemCostPerHour = 10;
             roadies.RoadieDestinationPickerPanelGroup = Panel("Roadie Destinations");

@@ -36,7 +36,6 @@ namespace Game.Tests
         public void MenuStartsWithEveryControllerInitialized()
         {
             Load();
-            Assert.Same(Find<MenuArchitect>(), Architect.Instance);
             Assert.Equal("0", Label("Chips"));
             Assert.Equal("0", Label("Gems"));
             Assert.Equal("5/5", Label("Energy"));

@@ -25,6 +25,7 @@ namespace Game.Tests
         {
             Engine.Reset();
             PlayerPrefs.DeleteAll();
+            UnityEngine.Purchasing.StandardPurchasingModule.TestPaysPurchases = false;
             Debug.LogLines.Clear();
             Scenes.RegisterAll();
         }
