@@ -26,6 +26,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FailedErrandBringsItsItemsBackOnlyForGems()
+        {
+            Set("Total Gems", 100);
+            Load();
+            Find<RoadieController>().RoadieDestinationPickerPanels[1].RoadieDestination.FailureChance = 100;
+            Click("Roadie 1", "Send To Warehouse", "Roadie 1", "Skip Errand", "Message Yes", "Roadie 1");
+            Assert.Equal("ERRAND FAILED", Label("Errand Reward/TitleValueLabel"));
+            Assert.Equal(0, GameObject.Find("Errand Items").transform.childCount);
+            Click("Retrieve Items", "Message Yes");
+            Assert.Equal(3, GameObject.Find("Errand Items").transform.childCount);
+            Assert.Equal(100 - 40 - 50, Int("Total Gems"));
+            Assert.False(Shown("Retrieve Items"));
+        }
+
+        [Fact]
         public void ShopTutorialRunsOnceAfterTheFirstStage()
         {
             Load();
