@@ -233,6 +233,8 @@ namespace Host
                 case BassSkill5 s:
                     s.Size = new Vector2(20f, 12f); s.yOffset = 3f;
                     s.TornadoGameObject = Fx("Tornado", 30f);
+                    // The spin lasts its clip: the whirlwind hits until the clip ends.
+                    s.SkillAnimationClip = B.Anim("BassSkill5", 2f);
                     break;
                 case BassPassiveSkill3 s:
                     s.DamageAmplifyExternalEffect = amplify;
