@@ -2,7 +2,8 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Ranged mover: a target counts as in range within Range, so it stops that far from it.
+/// Ranged mover: a target counts as in range within Range while the mover stands on screen, so it
+/// stops that far from it, where the band can reach it.
 /// </summary>
 public class RangeMovement : Movement
 {
@@ -12,7 +13,8 @@ public class RangeMovement : Movement
 
     public override bool InRange(Vector2 targetPosition)
     {
-        return Vector2.Distance(transform.position, targetPosition) <= Range;
+        return Vector2.Distance(transform.position, targetPosition) <= Range
+            && ScreenConstants.WithinScreen(transform.position);
     }
 
     /// <summary>

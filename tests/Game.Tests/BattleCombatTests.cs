@@ -114,6 +114,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void RangedZombieStopsToThrowOnlyOnScreenWhereTheBandCanReachIt()
+        {
+            Play(Spec(Enemies.Fan));
+            Until(() => Foe(Enemies.Fan) != null, 5f);
+            Enemy fan = Foe(Enemies.Fan);
+            PlayerCharacter drummer = Member(Drummer);
+            // Fresh from the edge, the fan has the drummer within its range of 15 while still off-screen.
+            drummer.transform.position = new Vector3(fan.transform.position.x * 0.8f, fan.transform.position.y, 0f);
+            fan.DefaultAction.Movement.MoveToTargetRangeCaller(drummer.DefaultAction.TargetGetterComponent);
+            Until(() => fan.DefaultAction.WithinRange, 5f);
+            Assert.True(ScreenConstants.WithinScreen(fan.transform.position));
+        }
+
+        [Fact]
         public void BossShocksEveryThirdAttackAndItsFallEndsTheBattle()
         {
             StageSpec spec = Spec();
