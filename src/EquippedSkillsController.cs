@@ -17,13 +17,17 @@ public class EquippedSkillsController : Controller
 
     public override void Initialize()
     {
-        EquippedActiveSkills = new List<PlayerSkill>();
         InitializeActiveSkills();
         InitializePassiveSkills();
     }
 
-    private void InitializeActiveSkills()
+    /// <summary>
+    /// PlayerCharacter also calls it before its equipment, whose cooldown item effect shortens the
+    /// listed skills.
+    /// </summary>
+    public void InitializeActiveSkills()
     {
+        EquippedActiveSkills = new List<PlayerSkill>();
         InitializeActiveSkill1();
         InitializeActiveSkill2();
     }

@@ -43,6 +43,7 @@ public class PlayerCharacter : BattleCharacter
 		ResetItemEffects();
 		// Level must be read before HitPoint and DefaultAction use it.
 		GetLevel();
+		EquippedSkillsController.InitializeActiveSkills();
 		InitializeEquipmentEndPoints();
 		HitPoint.Initialize(Level);
 		DefaultAction.Initialize(Level);

@@ -25,6 +25,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void CooldownItemEffectShortensTheEquippedSkill()
+        {
+            Item mic = Give(Vocalist);
+            mic.ItemEffects = new[] { new ItemEffect { CurrentItemEffectType = ItemEffect.ItemEffectType.CooldownReduction, EffectValuePercentage = 0.05f } };
+            Set(PlayerCharacter.CharacterNames[Vocalist] + "0 Equipped Item", mic.ToJson());
+            Enter(Stage2);
+            Assert.Null(Player.Click("VOCALIST Skill 1", 1f));
+            // 10 s less 5 % leaves 8.5 s after a second; the full cooldown would read 9.
+            Assert.Equal("8", Label("VOCALIST Skill 1 Time"));
+        }
+
+        [Fact]
         public void SegmentsRunTheirEventsInOrderThenTheBandMovesToTheRunner()
         {
             Load(Stage2);
