@@ -263,7 +263,10 @@ namespace Host
                     s.DamageAmplifyExternalEffect = amplify;
                     break;
                 case LeadGuitaristSkill2 s:
+                    // Faster than the plain bullet, and it slows the enemy it hits.
                     s.LeadGuitaristSkill2Projectile = Bullet<LeadGuitaristSkill2Projectile>("Special Bullet");
+                    s.LeadGuitaristSkill2Projectile.Speed = 120f;
+                    s.LeadGuitaristSkill2Projectile.ExternalEffects.Add(speedDown);
                     break;
                 case LeadGuitaristSkill3 s:
                     LeadGuitaristSpotLight spot = s.LeadGuitaristSpotLight = B.Make<LeadGuitaristSpotLight>("Spotlight", go, false);

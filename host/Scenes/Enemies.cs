@@ -131,6 +131,8 @@ namespace Host
             enemy.InitializeAtAwake = placed;
             enemy.Animator = go.AddComponent<Animator>();
             enemy.Animator.runtimeAnimatorController = Controller(kind);
+            // A silent voice line: BattleCharacter.Initialize starts its loop on the battle's sound effects.
+            enemy.VoiceAudioClips = new[] { B.Clip(kind + " Voice", 2f) };
             go.AddComponent<DeathClip>().Animator = enemy.Animator;
             enemy.ExternalEffectsController = go.AddComponent<ExternalEffectsController>();
             enemy.BattleSpriteRendererController = go.AddComponent<BattleSpriteRendererController>();

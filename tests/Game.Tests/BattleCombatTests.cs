@@ -128,6 +128,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void EnemiesSpeakTheirLinesOnTheBattlesSoundEffectsOneAtATime()
+        {
+            Play(Spec(Enemies.Roadie, Enemies.Fan));
+            System.Collections.Generic.List<AudioClip> played = Find<BattleSceneSoundEffectsController>().AudioSource.PlayedClips;
+            Until(() => Foe(Enemies.Fan) != null, 3f);
+            Wait(3f);
+            // The fan's first line came while the roadie's was still playing, so it was left out.
+            Assert.Equal(new[] { Enemies.Roadie + " Voice" }, played.Select(c => c.name).Where(n => n.EndsWith(" Voice")));
+        }
+
+        [Fact]
         public void BossShocksEveryThirdAttackAndItsFallEndsTheBattle()
         {
             StageSpec spec = Spec();

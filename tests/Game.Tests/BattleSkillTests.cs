@@ -154,6 +154,7 @@ namespace Game.Tests
             Assert.Equal("Special Bullet", action.CurrentBulletPrefab.name);
             action.Enabled();
             Until(() => Object.FindObjectsOfType<LeadGuitaristSkill2Projectile>().Any(), 3f);
+            Until(() => Has(roadie, "Slowed"), 3f); // the special bullet's own debuff
             action.Disable();
             Click(Button(Guitarist, 2)); // skill 3: a foe stepping into the spotlight is hit for Value × ActionValue and pushed off
             LeadGuitaristSpotLight spot = ((LeadGuitaristSkill3)guitarist.EquippedSkillsController.EquippedActiveSkills[1]).LeadGuitaristSpotLight;
