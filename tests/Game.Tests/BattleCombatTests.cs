@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Host;
 using UnityEngine;
@@ -131,7 +132,7 @@ namespace Game.Tests
         public void EnemiesSpeakTheirLinesOnTheBattlesSoundEffectsOneAtATime()
         {
             Play(Spec(Enemies.Roadie, Enemies.Fan));
-            System.Collections.Generic.List<AudioClip> played = Find<BattleSceneSoundEffectsController>().AudioSource.PlayedClips;
+            List<AudioClip> played = Find<BattleSceneSoundEffectsController>().AudioSource.PlayedClips;
             Until(() => Foe(Enemies.Fan) != null, 3f);
             Wait(3f);
             // The fan's first line came while the roadie's was still playing, so it was left out.
