@@ -95,6 +95,7 @@ namespace Host
             Mind(enemy, enemy.gameObject.AddComponent<NearestFirstTargetSetter>());
             BossEnemyHitPoint hitPoint = Life<BossEnemyHitPoint>(enemy, 500f);
             hitPoint.BossInGameEvent = bossEvent;
+            hitPoint.SpawnController = FightEnd(bossEvent, enemy);
             return enemy;
         }
 

@@ -153,7 +153,9 @@ namespace Host
                     smoke2.EnemySkill = junkies;
                     combo.SmokeForm = smoke2;
                     Mind(enemy, enemy.gameObject.AddComponent<NearestFirstTargetSetter>());
-                    Life<BossEnemyHitPoint>(enemy, 500f).BossInGameEvent = bossEvent;
+                    BossEnemyHitPoint comboLife = Life<BossEnemyHitPoint>(enemy, 500f);
+                    comboLife.BossInGameEvent = bossEvent;
+                    comboLife.SpawnController = FightEnd(bossEvent, enemy);
                     break;
                 case BossEnemies.Chain:
                     // Each hit takes one point. Its followers come again once all have fallen and it

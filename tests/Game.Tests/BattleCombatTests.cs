@@ -157,6 +157,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void DjBlastThatFellsTheBossEndsTheBattle()
+        {
+            Set("Current Stars", 441);
+            StageSpec spec = Spec(Enemies.Roadie, Enemies.Roadie, Enemies.Roadie, Enemies.Roadie);
+            spec.Boss = Enemies.Boss;
+            Play(spec);
+            Until(() => Pressable("DJ Skill") && Foe(Enemies.Boss) != null, 60f);
+            Enemy boss = Foe(Enemies.Boss);
+            Assert.Null(Player.Click("DJ Skill", 0.1f));
+            for (int i = 0; i < 4; i++)
+                Assert.Null(Player.Click("Tap", 0.2f));
+            Until(() => Shown("Move To Running"), 6f);
+            Assert.True(boss.HitPoint.IsDead);
+        }
+
+        [Fact]
         public void FullDjGaugeTradesTapsForABlastOnEveryEnemy()
         {
             Set(DJSkillController.CurrentDjSkillIndexTag, 1);
