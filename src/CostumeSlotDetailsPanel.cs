@@ -18,8 +18,8 @@ public class CostumeSlotDetailsPanel : CostumeSlot
 
     public override void Initialize(Costume costume, int currentCostumeIndex, Sprite icon)
     {
-        // This Reset only clears the equipped icon and flag, leaving listeners and icon objects as
-        // they are.
+        // This Reset clears the listeners, the equipped icon and flag, leaving icon objects as they
+        // are.
         Reset();
         base.Initialize(costume, currentCostumeIndex, icon);
         gameObject.SetActive(true);
@@ -72,6 +72,10 @@ public class CostumeSlotDetailsPanel : CostumeSlot
 
     public override void Reset()
     {
+        if (Button != null)
+        {
+            Button.onClick.RemoveAllListeners();
+        }
         EquippedIcon.gameObject.SetActive(false);
         HasCostume = false;
     }

@@ -241,7 +241,7 @@ public class DefaultAction : MonoBehaviour
 
     protected float GetAnimationOffsetLength()
     {
-        return ActionEffectOffset * AttackAnimationSpeedMultiplier;
+        return ActionEffectOffset / AttackAnimationSpeedMultiplier;
     }
 
     public void SetPerformingAction(bool isPerformingAction)

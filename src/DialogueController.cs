@@ -180,6 +180,7 @@ public class DialogueController : Controller
         else
         {
             DialogueImage.gameObject.SetActive(true);
+            DialogueImage.sprite = dialogueSprite;
         }
     }
 

@@ -17,13 +17,11 @@ public class DisplayScript : MonoBehaviour
 
 	private void ActivateDisplay (int index)
 	{
-		Resolution resolution = Screen.resolutions[index];
-
 		Display display = Display.displays[index];
 
 		if(Screen.fullScreen == true)
 		{
-			display.Activate(resolution.width, resolution.height, 60);
+			display.Activate(display.systemWidth, display.systemHeight, 60);
 		}
 		else
 		{

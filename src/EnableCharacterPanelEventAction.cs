@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Always hides the character panels; the Enabled field is not read.
+/// Shows or hides the character panels as Enabled says.
 /// </summary>
 public class EnableCharacterPanelEventAction : EventAction
 {
@@ -10,6 +10,6 @@ public class EnableCharacterPanelEventAction : EventAction
 
     public override void EventEndingAction()
     {
-        this.PlayerCharactersController.CharacterPanelsSetActive(false);
+        this.PlayerCharactersController.CharacterPanelsSetActive(Enabled);
     }
 }

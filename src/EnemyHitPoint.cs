@@ -44,8 +44,7 @@ public class EnemyHitPoint : HitPoint
 
         InitializeHurt(value, 1);
         SetLifeGuage();
-        // Unlike Damage, this skips the invulnerability checks, and death needs life below zero,
-        // not at zero.
+        // Unlike Damage, this skips the invulnerability checks.
         CheckForDeathFromSkillDamage();
         LifeGuageAnimationCaller();
     }
@@ -79,7 +78,7 @@ public class EnemyHitPoint : HitPoint
 
     void CheckForDeathFromSkillDamage()
     {
-        if (CurrentLife < 0)
+        if (CurrentLife <= 0)
         {
             CurrentLife = 0;
             DjSkillSetDie();

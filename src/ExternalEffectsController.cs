@@ -21,6 +21,7 @@ public class ExternalEffectsController : Controller
     private Dictionary<string, ExternalEffect> BuffByTag;
 
     private Stack<Sprite> pendingExternalEffectIndicators;
+    private bool isInstantiatingIndicators;
 
     public override void Initialize()
     {
@@ -127,10 +128,10 @@ public class ExternalEffectsController : Controller
 
     public void AddIndicator(Sprite icon)
     {
-        // Only the first push starts the coroutine; later icons join the running loop, which
-        // drains the stack last-in first-out.
+        // Only a push with no loop running starts the coroutine; later icons join the running loop,
+        // which drains the stack last-in first-out.
         pendingExternalEffectIndicators.Push(icon);
-        if (pendingExternalEffectIndicators.Count == 1)
+        if (!isInstantiatingIndicators)
         {
             StartCoroutine(InstantiateExternalEffectIndicators());
         }
@@ -146,6 +147,7 @@ public class ExternalEffectsController : Controller
     private IEnumerator InstantiateExternalEffectIndicators()
     {
         WaitForSeconds delay = new WaitForSeconds(InstantiationDelay);
+        isInstantiatingIndicators = true;
 
         // The loop ends once the stack is empty, after which the next AddIndicator starts a fresh
         // coroutine.
@@ -154,6 +156,7 @@ public class ExternalEffectsController : Controller
             InstantiateExternalEffectIndicator(pendingExternalEffectIndicators.Pop());
             yield return delay;
         }
+        isInstantiatingIndicators = false;
     }
 
 }

@@ -56,7 +56,7 @@ public class FirstBootDetector : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         // Backdates the shop timer by ShopRefreshRate seconds, so the stored time is already one
         // full refresh period old. The format matches TimeUtilities.DateFormat.
-        PlayerPrefs.SetString("Shop Refresh Timer", System.DateTime.Now.AddSeconds(-ShopController.ShopRefreshRate).ToString("MM/dd/yyyy HH:mm:ss"));
+        PlayerPrefs.SetString("Shop Refresh Timer", System.DateTime.Now.AddSeconds(-ShopController.ShopRefreshRate).ToString("MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
         LoadSceneAsyncCaller(FirstBootSceneName);
         // The flag is only cleared here, after the 0.5 s wait, so quitting before then shows the
         // comics again.

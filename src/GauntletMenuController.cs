@@ -99,11 +99,11 @@ public class GauntletMenuController : Controller
     }
     private void CheckResetTodayTopScore()
     {
-        string currentDate = PlayerPrefs.GetString(GauntletCurrentDate, DateTime.MinValue.ToString("MM/dd/yyyy HH:mm:ss"));
+        string currentDate = PlayerPrefs.GetString(GauntletCurrentDate, DateTime.MinValue.ToString("MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
         DateTime gauntletDateInstance = DateTime.ParseExact(currentDate, "MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
         if (DateTime.Now.Date > gauntletDateInstance.Date)
         {
-            PlayerPrefs.SetString(GauntletCurrentDate, DateTime.Today.ToString("MM/dd/yyyy HH:mm:ss"));
+            PlayerPrefs.SetString(GauntletCurrentDate, DateTime.Today.ToString("MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
             PlayerPrefs.SetInt("Gauntlet Today Top Score", 0);
         }
         SetTopScoreValueLabel();
@@ -335,7 +335,7 @@ public class GauntletMenuController : Controller
     public void CheckResetGauntletTriesCount()
     {
 
-        string currentDate = PlayerPrefs.GetString(CurrentDate, DateTime.MinValue.ToString("MM/dd/yyyy HH:mm:ss"));
+        string currentDate = PlayerPrefs.GetString(CurrentDate, DateTime.MinValue.ToString("MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
         DateTime gauntletDateInstance = DateTime.ParseExact(currentDate, "MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
         if (DateTime.Now.Date > gauntletDateInstance.Date)
         {
@@ -345,7 +345,7 @@ public class GauntletMenuController : Controller
     private void UseTry()
     {
         PlayerPrefs.SetInt(GuantletTriesCounTag, GetCurrentGauntletTriesCount() - 1);
-        PlayerPrefs.SetString(CurrentDate, System.DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss"));
+        PlayerPrefs.SetString(CurrentDate, System.DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
         Gauntlet.ResetGauntletData();
         InitializeTriesCountValueLabel();
         Architect.Instance.SceneTransitionController.LoadSceneAsyncCaller(gauntletFirstLevelName);

@@ -24,7 +24,7 @@ public class HighestCurrentHitPointFirstTargetSetter : EnemyTargetSetter
 
     /// <summary>
     /// Picks the highest CurrentLife among targetable characters, and a tie keeps the earlier one.
-    /// An empty list gives null, and so does a chosen character that is not targetable.
+    /// An empty list gives null, and so does a list with no targetable character.
     /// </summary>
     private TargetGetter GetTargetPlayerCharacter(List<PlayerCharacter> playerCharacters)
     {
@@ -41,7 +41,7 @@ public class HighestCurrentHitPointFirstTargetSetter : EnemyTargetSetter
                 continue;
             }
 
-            if(characterWithHighestHp.HitPoint.CurrentLife < playerCharacters[i].HitPoint.CurrentLife)
+            if(!characterWithHighestHp.DefaultAction.TargetGetterComponent.IsTargetable || characterWithHighestHp.HitPoint.CurrentLife < playerCharacters[i].HitPoint.CurrentLife)
             {
                 characterWithHighestHp = playerCharacters[i];
             }

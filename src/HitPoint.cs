@@ -125,7 +125,7 @@ public class HitPoint : MonoBehaviour
 
     IEnumerator HealthRegenCoroutine()
     {
-		// Read once at start, so later changes to MaxLife or regen are not picked up. For example,
+		// Read again each second, so MaxLife and regen set after Awake count. For example,
 		// MaxLife 200 at 0.05 heals 10 per second.
 		var healthRegenValue = (MaxLife * HealthRegenerationEffectGetter.TotalEffectPercentage);
 
@@ -133,6 +133,7 @@ public class HitPoint : MonoBehaviour
         {
 	        if (CanRegen)
 	        {
+				healthRegenValue = (MaxLife * HealthRegenerationEffectGetter.TotalEffectPercentage);
 				Heal(healthRegenValue);
 	        }
 

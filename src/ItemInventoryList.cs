@@ -142,7 +142,7 @@ public class ItemInventoryList : ScriptableObject
         DrummerItemEffects = new List<ItemEffect[]>();
         DrummerItemEffects.Add(DrummerWeaponItemEffects);
         DrummerItemEffects.Add(DrummerArmorItemEffects);
-        DrummerItemEffects.Add(GuitaristAccessoryItemEffects);
+        DrummerItemEffects.Add(DrummerGuitaristAccessoryItemEffects);
     }
 
     public void PopulateBaseStatValues()

@@ -42,8 +42,7 @@ public class LaneInputController : Controller
     {
         while (true)
         {
-            // While Moving is set, press, drag and release are all ignored. A release during that
-            // time leaves hasStartedGesture set.
+            // While Moving is set, press and drag are ignored; a release still ends the gesture.
             if (!Moving)
             {
                 DetectMouseDown();
@@ -52,6 +51,10 @@ public class LaneInputController : Controller
                 // release still counts as a swipe.
                 DetectSwipeMinimumDistance();
 
+                DetectMouseUp();
+            }
+            else
+            {
                 DetectMouseUp();
             }
             

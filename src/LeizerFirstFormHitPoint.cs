@@ -12,6 +12,8 @@ public class LeizerFirstFormHitPoint : BossEnemyHitPoint
     public override void Damage(float value)
     {
         base.Damage(value);
+        CheckIfLaserLineSkill();
+        CheckIfEndInGameEvent();
     }
 
     /// <summary>

@@ -78,10 +78,9 @@ public class MenuAdWatchGemController : Controller {
         {
             TestAds.instance.InitializeAds();
         }
-        AdButton.interactable = false;
-
         if (TestAds.instance != null)
         {
+            AdButton.interactable = false;
             TestAds.instance.OnAdsResultHandler = AdCallbackHandler;
             TestAds.instance.ShowRewardedAds();
         }

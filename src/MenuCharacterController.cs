@@ -70,7 +70,7 @@ public class MenuCharacterController : Controller {
     }
     public void LevelUp(int value) {
         int currentLevel = PlayerPrefsConstants.GetCurrentLevel();
-        PlayerPrefs.SetInt("Current Stars", currentLevel + (value * 9));
+        PlayerPrefs.SetInt("Current Stars", (currentLevel + value) * 9);
         UnityEngine.SceneManagement.SceneManager.LoadScene(UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
     }
 }

@@ -9,6 +9,7 @@ public class MenuCharacterPreviews : MonoBehaviour
 
     private PlayerCharacter currentPlayer;
     private int currentCharacterIndex;
+    private IEnumerator currentAttackAnimationCoroutine;
 
     public Vector2 previewPosition = new Vector2(-11.7f, -7.7f);
     public Vector2 previewScale = new Vector2(6.0f, 6.0f);
@@ -22,7 +23,13 @@ public class MenuCharacterPreviews : MonoBehaviour
         // menu is hidden.
         if (gameObject.activeInHierarchy)
         {
-            StartCoroutine(AttackAnimationCoroutine());
+            // The last preview's attack is stopped so it cannot act on the new one.
+            if (currentAttackAnimationCoroutine != null)
+            {
+                StopCoroutine(currentAttackAnimationCoroutine);
+            }
+            currentAttackAnimationCoroutine = AttackAnimationCoroutine();
+            StartCoroutine(currentAttackAnimationCoroutine);
         }
         return currentPlayer;
     }

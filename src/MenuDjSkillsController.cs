@@ -72,7 +72,7 @@ public class MenuDjSkillsController : Controller
 	{
 		if (menuDjSkillsButton.Index == DJSkillController.GetCurrentDjSkillIndex ()) 
 		{
-			currentEquippedSjSkillButtonIndex = menuDjSkillsButton.Index;
+			currentEquippedSjSkillButtonIndex = System.Array.IndexOf (MenuDjSkillsButtons, menuDjSkillsButton);
 			InitializeEquipped (menuDjSkillsButton);
 		} 
 		else 

@@ -23,7 +23,11 @@ public class NumberBox : MonoBehaviour
         Value = value;
         Particle.gameObject.SetActive(false);
 
-        // Each call replaces the reference, so only the latest coroutine can be stopped.
+        // A running animation is stopped before the reference is replaced.
+        if (currentAnimateCoroutine != null)
+        {
+            StopCoroutine(currentAnimateCoroutine);
+        }
         currentAnimateCoroutine = AnimateCoroutine(value);
         StartCoroutine(currentAnimateCoroutine);
     }

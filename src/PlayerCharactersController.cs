@@ -11,8 +11,7 @@ public class PlayerCharactersController : Controller
 
     public GameObject[] PlayerCharacterPrefabs;
     /// <summary>
-    /// These are indices into CurrentPlayerCharacters at the moment of death, and also indices into
-    /// PlayerCharacterPrefabs.
+    /// The character types of fallen characters, which are also indices into PlayerCharacterPrefabs.
     /// </summary>
     public List<int> DeadPlayerCharacters;
     public List<PlayerCharacter> CurrentPlayerCharacters;
@@ -187,8 +186,8 @@ public class PlayerCharactersController : Controller
     }
 
     /// <summary>
-    /// Revives the earliest-fallen character at the world origin, back at its old list index. The
-    /// index can be out of range if more characters died after it.
+    /// Revives the earliest-fallen character at the world origin, back in type order among the
+    /// living.
     /// </summary>
     public void InstantiatePlayer()
     {
@@ -200,14 +199,13 @@ public class PlayerCharactersController : Controller
         PlayerCharacter newPlayerCharacter = newPlayerCharacterGameObject.GetComponent<PlayerCharacter>();
         newPlayerCharacter.BattleArchitect = BattleArchitect;
         (newPlayerCharacter.HitPoint as CharacterHitPoint).PlayerCharactersController = BattleArchitect.PlayerCharactersController;
-        CurrentPlayerCharacters.Insert(DeadPlayerCharacters[0], newPlayerCharacter);
+        CurrentPlayerCharacters.Insert(CurrentPlayerCharacters.FindAll(c => (int)c.CurrentCharacterType < DeadPlayerCharacters[0]).Count, newPlayerCharacter);
         DeadPlayerCharacters.RemoveAt(0);
     }
     
     private void RemovePlayerFromList(Clicker playerCharacter)
     {
-        // The index must be taken before Remove, because the list shifts afterwards.
-        DeadPlayerCharacters.Add(CurrentPlayerCharacters.IndexOf(playerCharacter.PlayerCharacter));
+        DeadPlayerCharacters.Add((int)playerCharacter.PlayerCharacter.CurrentCharacterType);
         CurrentPlayerCharacters.Remove(playerCharacter.PlayerCharacter);
         characterDeathCount++;
     }

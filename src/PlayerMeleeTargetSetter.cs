@@ -126,7 +126,8 @@ public class PlayerMeleeTargetSetter : PlayerTargetSetter
     }
 
     /// <summary>
-    /// A hit that is off screen does not count, and the sweep keeps growing.
+    /// A hit that is off screen does not count, and the sweep keeps growing; with no hit it stops at
+    /// the radius limit.
     /// </summary>
     private bool IsHitNotViable(RaycastHit2D hit)
     {
@@ -136,7 +137,7 @@ public class PlayerMeleeTargetSetter : PlayerTargetSetter
             withInScreen = ScreenConstants.WithinScreen(hit.transform.position);
         }
 
-        return hit.collider == null && currentRadius < radiusLimit || !withInScreen;
+        return hit.collider == null && currentRadius < radiusLimit || hit.collider != null && !withInScreen;
     }
 
     private void SetHasTarget(RaycastHit2D hit)

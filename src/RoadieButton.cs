@@ -215,7 +215,7 @@ public class RoadieButton : MonoBehaviour
 		// Moving the stored start earlier shortens what remains; Initialize then restarts the
 		// countdown from it.
 		DateTime resultTime = startTime.AddMinutes (-decrementInMinutes);
-		string timerStartTimeString = resultTime.ToString ("MM/dd/yyyy HH:mm:ss");
+		string timerStartTimeString = resultTime.ToString ("MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
 		PlayerPrefs.SetString (Tag + "Roadie Timer Start Time", timerStartTimeString);
 
 		Initialize ();
@@ -227,7 +227,7 @@ public class RoadieButton : MonoBehaviour
 	{
 		// With no saved start, DateTime.MinValue makes the elapsed time huge, so the timer reads
 		// as finished at once.
-		string dateTimeString = DateTime.MinValue.ToString("MM/dd/yyyy HH:mm:ss");
+		string dateTimeString = DateTime.MinValue.ToString("MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
 		string timerStartedTimeString = PlayerPrefs.GetString (Tag + "Roadie Timer Start Time", dateTimeString);
 		// Invariant culture keeps parsing stable across device locales; the format must match the
 		// one written in ReduceTime.

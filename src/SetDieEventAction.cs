@@ -17,8 +17,7 @@ public class SetDieEventAction : EventAction
     private IEnumerator SetDieCoroutine()
     {
         yield return new WaitForSeconds(Delay);
-        // Called without a flag, this skips inactive children.
-        var hitPoints = Group.GetComponentsInChildren<HitPoint>();
+        var hitPoints = Group.GetComponentsInChildren<HitPoint>(true);
 
         for (int i = 0; i < hitPoints.Length; i++)
         {

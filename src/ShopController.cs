@@ -297,7 +297,7 @@ public class ShopController : Controller
     /// </summary>
     public float GetTimePassed()
     {
-        string shopRefreshTimerString = PlayerPrefs.GetString("Shop Refresh Timer", DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss"));
+        string shopRefreshTimerString = PlayerPrefs.GetString("Shop Refresh Timer", DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture));
 
         DateTime savedShopRefreshTimer = DateTime.ParseExact(shopRefreshTimerString, "MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
 
@@ -340,7 +340,7 @@ public class ShopController : Controller
 
         float normalizedTimerPassed = GetNormalizedTimerPassed();
 
-        PlayerPrefs.SetString("Shop Refresh Timer", DateTime.Now.AddSeconds(-GetNormalizedTimerPassed()).ToString("MM/dd/yyyy HH:mm:ss"));
+        PlayerPrefs.SetString("Shop Refresh Timer", DateTime.Now.AddSeconds(-GetNormalizedTimerPassed()).ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture));
         InitializeEquipments();
     }
 

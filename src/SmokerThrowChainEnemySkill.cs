@@ -16,7 +16,7 @@ public class SmokerThrowChainEnemySkill : EnemySkill
         base.Activate();
         // The junky explosion effect spawns at this skill's position at the start.
         Instantiate(this.JunkyExplosion, this.transform.position, Quaternion.identity);
-        this.BattleCharacter.DefaultAction.TargetGetterComponent.IsTargetable = true;
+        this.BattleCharacter.DefaultAction.TargetGetterComponent.IsTargetable = false;
         this.SetDirection();
         this.BossChainCombined.SetActive(true);
     }

@@ -6,8 +6,7 @@ public class StageRequirement : Requirement
     public int StageIndex;
 
     /// <summary>
-    /// District and stage are checked separately, so a later district with a lower stage index
-    /// still fails.
+    /// The stage index counts within a district, so it is checked only in the required district.
     /// </summary>
     public override bool HasMetRequirement()
     {
@@ -19,7 +18,7 @@ public class StageRequirement : Requirement
             return false;
         }
 
-        if (playerPrefStageIndex < StageIndex)
+        if (playerPrefDistrictIndex == DistrictIndex && playerPrefStageIndex < StageIndex)
         {
             return false;
         }

@@ -39,6 +39,10 @@ public class TeleportSkill : EnemySkill, IActionPerformedListener
                     this.target.transform.position.y),
                 this.target.transform.position));
         }
+        else
+        {
+            this.BattleCharacter.ExternalEffectsController.CanDebuffed = true;
+        }
     }
 
     public void TeleportToPosition(Vector2 position)

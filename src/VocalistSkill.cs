@@ -11,6 +11,9 @@ public class VocalistSkill : PlayerSkill
     /// </summary>
     public float EncoreChance;
 
+    private float savedCooldown;
+    private bool isRestoringCooldown;
+
     protected virtual bool IsEncore()
     {
         // The int overload gives 0 to 99, so a chance of 100 always triggers and 0 never does.
@@ -26,8 +29,13 @@ public class VocalistSkill : PlayerSkill
 
     public override void Activate()
     {
-        // The cooldown is saved first because an encore zeroes it for this activation.
-        float tempCooldown = Cooldown;
+        // The cooldown is saved first because an encore zeroes it for this activation. While a
+        // restore is pending it may still read the encore's zero, so the saved value is kept.
+        if (!isRestoringCooldown)
+        {
+            savedCooldown = Cooldown;
+        }
+        float tempCooldown = savedCooldown;
         if (IsEncore())
         {
             SkillButton.EncoreGlow.SetActive(true);
@@ -42,8 +50,10 @@ public class VocalistSkill : PlayerSkill
 
     private IEnumerator GoBackToDefaultCooldown(float tempCooldown)
     {
+        isRestoringCooldown = true;
         yield return new WaitForSeconds(1f);
 
         Cooldown = tempCooldown;
+        isRestoringCooldown = false;
     }
 }

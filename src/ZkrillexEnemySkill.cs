@@ -23,6 +23,7 @@ public class ZkrillexEnemySkill : EnemySkill
         this.Size,
         0f,
         Vector2.zero,
+        0f,
         (int)this.TargetLayerMask);
 
         for (int i = 0; i < hits.Length; i++)

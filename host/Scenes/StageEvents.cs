@@ -166,7 +166,7 @@ namespace Host
             canvases.CanvasActives[1].Canvas.enabled = false;
             EnableCharacterPanelEventAction panels = Act<EnableCharacterPanelEventAction>("Hide Panels", segment);
             panels.PlayerCharactersController = arch.PlayerCharactersController;
-            panels.Enabled = true;
+            panels.Enabled = false;
             ClickerEnablerEventEnding clickerOff = Act<ClickerEnablerEventEnding>("Guitarist Off", segment);
             clickerOff.ClickerEnable = new[] { new ClickerEnable { Clicker = BandMember(2).Clicker, Enable = false }, new ClickerEnable() };
             InGameEvent step = Step("Switches", segment, hideBanner, freeze, openGate, canvases, panels, clickerOff);

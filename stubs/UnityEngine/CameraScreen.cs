@@ -31,6 +31,10 @@ namespace UnityEngine
     {
         public static Display[] displays { get; } = new Display[] { new Display() };
 
+        /// <summary>The monitor's own size in pixels: the one screen's.</summary>
+        public int systemWidth { get { return Screen.width; } }
+        public int systemHeight { get { return Screen.height; } }
+
         // Display 0 is always on; there is no other monitor to switch on.
         public void Activate(int width, int height, int refreshRate) { }
     }

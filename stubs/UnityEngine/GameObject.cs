@@ -81,16 +81,22 @@ namespace UnityEngine
         /// <summary>This object's and its descendants' components assignable to T, active objects only.</summary>
         public T[] GetComponentsInChildren<T>()
         {
+            return GetComponentsInChildren<T>(false);
+        }
+
+        /// <summary>As above, with inactive objects too when includeInactive is set.</summary>
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
             List<T> result = new List<T>();
-            CollectInChildren(this, result);
+            CollectInChildren(this, result, includeInactive);
             return result.ToArray();
         }
 
-        static void CollectInChildren<T>(GameObject go, List<T> result)
+        static void CollectInChildren<T>(GameObject go, List<T> result, bool includeInactive)
         {
-            if (!go.activeInHierarchy) return;
+            if (!includeInactive && !go.activeInHierarchy) return;
             result.AddRange(go.GetComponents<T>());
-            foreach (Transform child in go.ownTransform.children) CollectInChildren(child.go, result);
+            foreach (Transform child in go.ownTransform.children) CollectInChildren(child.go, result, includeInactive);
         }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }

@@ -108,6 +108,10 @@ namespace Game.Tests
             Assert.True(guitarist.Clicker.Enabled);
             Assert.True(Shown("Banner Sign"));
             Assert.Equal(1, EventIndex);
+            EnableCharacterPanelEventAction panels = Find<EnableCharacterPanelEventAction>();
+            panels.Enabled = true;
+            panels.EventEndingAction();
+            Assert.True(Pressable("BASSIST Skill 1"));
         }
 
         [Fact]
@@ -135,6 +139,8 @@ namespace Game.Tests
             Wait(0.6f);
             Assert.True(solo.OnCooldown && Member(Guitarist).Animator.GetBool("Skill 1"));
 
+            // A hidden target falls with the rest.
+            b.gameObject.SetActive(false);
             Assert.Null(Player.Click("Skip Event", 0f));
             Assert.Equal(AutoPlayController.State.on, autoPlay.CurrentAutoPlayState);
             Assert.False(a.HitPoint.IsDead || b.HitPoint.IsDead);

@@ -19,6 +19,11 @@ namespace Game.Tests
         static GameTest()
         {
             Environment.SetEnvironmentVariable("GAME_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId + ".prefs"));
+            // A device locale that writes dates and times with dots, so saved dates must not follow it.
+            System.Globalization.CultureInfo locale = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+            locale.DateTimeFormat.DateSeparator = ".";
+            locale.DateTimeFormat.TimeSeparator = ".";
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = locale;
         }
 
         protected GameTest()
