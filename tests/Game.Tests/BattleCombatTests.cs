@@ -57,6 +57,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void DoubledAttackSpeedHalvesTheSwingAndItsHitOffset()
+        {
+            StageSpec spec = Spec(Enemies.Roadie);
+            spec.EnemyHpIncrement = 1000f;
+            Play(spec);
+            foreach (int member in new[] { Vocalist, Guitarist, Drummer })
+                Member(member).DefaultAction.Disable();
+            DefaultAction bass = Member(Bass).DefaultAction;
+            bass.AddActionSpeed(1f);
+            Until(() => bass.IsPerformingAction, 20f);
+            HitPoint roadie = Foe(Enemies.Roadie).HitPoint;
+            float life = roadie.CurrentLife, started = Time.time;
+            Until(() => roadie.CurrentLife < life, 1f);
+            // A 0.5 s swing with its hit 0.1 s before the end, at twice the speed.
+            Assert.InRange(Time.time - started, 0.19f, 0.24f);
+        }
+
+        [Fact]
         public void LosingTheBandIsGameOverAndRetryStartsTheStageAgain()
         {
             StageSpec spec = Spec(Enemies.Roadie);

@@ -66,6 +66,10 @@ namespace Game.Tests
             float power = Blast(StageScene.LeizerDj, out Dictionary<Enemy, float> before);
             float damage = 200f * power * (1f + 0.1f * PlayerPrefsConstants.GetCurrentLevel());
             Assert.All(before, e => Assert.Equal(e.Value - damage, e.Key.HitPoint.CurrentLife, 2));
+            // A blast that takes exactly the life left fells the enemy.
+            EnemyHitPoint guard = (EnemyHitPoint)before.Keys.First().HitPoint;
+            guard.DjSkillDamage(guard.CurrentLife);
+            Assert.True(guard.IsDead);
         }
 
         [Fact]

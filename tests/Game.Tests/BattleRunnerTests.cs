@@ -32,6 +32,11 @@ namespace Game.Tests
             Swipe(5f, -10f);
             Assert.True(Band.All(p => p.PlayerLane.CurrentLaneIndex == 0));
             Assert.Equal(y - 15f, Member(Bass).transform.position.y, 3);
+            // The release came while the band was still moving; the pointer moving after it is no swipe.
+            Vector3 up = Camera.main.WorldToViewportPoint(new Vector2(0f, 20f));
+            Input.SetMousePosition(new Vector3(up.x * Screen.width, up.y * Screen.height, 0f));
+            Wait(0.5f);
+            Assert.Equal(0, Member(Bass).PlayerLane.CurrentLaneIndex);
             Swipe(5f, -10f);
             Assert.Equal(y - 15f, Member(Bass).transform.position.y, 3);
             Swipe(-10f, -4f);

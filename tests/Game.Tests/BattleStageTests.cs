@@ -37,6 +37,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void EncoreWaivesOneCooldownAndASecondUseWithinTheSecondKeepsTheRealOne()
+        {
+            Enter(Stage2);
+            VocalistSkill skill = (VocalistSkill)Member(Vocalist).EquippedSkillsController.EquippedActiveSkills[0];
+            float cooldown = skill.Cooldown;
+            skill.EncoreChance = 100f;
+            Assert.Null(Player.Click("VOCALIST Skill 1", 0.3f));
+            Assert.True(Shown("VOCALIST Skill 1 Encore") && Pressable("VOCALIST Skill 1"));
+            skill.EncoreChance = 0f;
+            Assert.Null(Player.Click("VOCALIST Skill 1", 2f));
+            Assert.Equal(cooldown, skill.Cooldown);
+        }
+
+        [Fact]
         public void SegmentsRunTheirEventsInOrderThenTheBandMovesToTheRunner()
         {
             Load(Stage2);
@@ -163,6 +177,7 @@ namespace Game.Tests
             Assert.False(Shown("Dialogue Image"));
             Assert.Null(Player.Click("Dialogue", 0.1f));
             Assert.True(Shown("Dialogue Image") && Shown("Portrait Frame"));
+            Assert.Equal("Crowd", Find<DialogueController>().DialogueImage.sprite.name);
             Assert.Null(Player.Click("Dialogue", 0.1f));
             Assert.Equal("Then we play louder.", Label("Dialogue Text"));
             Assert.Equal(0, EventIndex);

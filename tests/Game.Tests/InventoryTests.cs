@@ -23,6 +23,13 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void DrummerAccessoryRollsTheDrummersOwnEffects()
+        {
+            Item accessory = GameData.Items().GetItem(3, (int)Item.ItemType.Accessory, 0);
+            Assert.All(accessory.ItemEffects, e => Assert.Contains((int)e.CurrentItemEffectType, new[] { 4, 7, 9 }));
+        }
+
+        [Fact]
         public void ItemIsEquippedAndUnequipped()
         {
             Give(0, 1);
