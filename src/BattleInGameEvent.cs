@@ -39,7 +39,7 @@ public class BattleInGameEvent : InGameEvent
 
         base.EndEvent();
         CheckIfGauntlet();
-        TestDestroyAllEnemies();
+        DestroyAllEnemies();
     }
 
     private void CheckIfGauntlet()
@@ -52,7 +52,7 @@ public class BattleInGameEvent : InGameEvent
         }
     }
 
-    private void TestDestroyAllEnemies()
+    private void DestroyAllEnemies()
     {
         GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
 

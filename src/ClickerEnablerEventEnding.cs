@@ -11,15 +11,15 @@ public class ClickerEnablerEventEnding : EventAction
     {
         for (int i = 0; i < ClickerEnable.Length; i++)
         {
-            var clicker = ClickerEnable[i];
+            var clickerEnable = ClickerEnable[i];
 
             // Entries with no clicker assigned are skipped, so blank slots in the array are
             // allowed.
-            if (clicker.Clicker == null)
+            if (clickerEnable.Clicker == null)
             {
                 continue;
             }
-            clicker.Clicker.SetEnable(clicker.Enable);
+            clickerEnable.Clicker.SetEnable(clickerEnable.Enable);
         }
     }
 }

@@ -19,7 +19,7 @@ public class DialogueController : Controller
     private string currentDialogueParagraphString;
     private UnityEngine.Events.UnityAction currentEndAction;
 
-    private int currentParagraphIndex;
+    private int revealedCharacterCount;
     private int currentDialogueIndex;
 
     public DialogueIcon DialogueIcon;
@@ -116,7 +116,7 @@ public class DialogueController : Controller
         InitializeParagraph(dialogueParagraph);
         // The +1 lets the last pass show the whole string. A 5-character paragraph takes 6 passes,
         // from 0 to 5 characters.
-        while (currentParagraphIndex < currentDialogueParagraphString.Length + 1)
+        while (revealedCharacterCount < currentDialogueParagraphString.Length + 1)
         {
             SetDialogueValueLabel();
             // Uses real time, so typing continues while Time.timeScale is 0.
@@ -127,10 +127,10 @@ public class DialogueController : Controller
 
     private void SetDialogueValueLabel()
     {
-        DialogueValueLabel.text = currentDialogueParagraphString.Substring(0, currentParagraphIndex);
+        DialogueValueLabel.text = currentDialogueParagraphString.Substring(0, revealedCharacterCount);
         // One sound plays per pass, including the first pass, which shows an empty string.
         Architect.SoundEffectsController.PlaySoundEffect(TextSoundEffect);
-        currentParagraphIndex++;
+        revealedCharacterCount++;
     }
 
     public void InitializeDialogue(DialogueParagraph[] dialogueParagraphs, UnityAction endAction)
@@ -148,7 +148,7 @@ public class DialogueController : Controller
         InitializeDialoguePortraits(dialogueParagraph.IconSprite);
         InitialieDialogueAudioClip(dialogueParagraph);
         InitializeDialogueImage(dialogueParagraph.DialogueSprite);
-        currentParagraphIndex = 0;
+        revealedCharacterCount = 0;
     }
 
     private void InitialieDialogueAudioClip(DialogueParagraph dialogueParagraph)

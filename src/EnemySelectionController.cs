@@ -92,8 +92,8 @@ public class EnemySelectionController : Controller
 
         ApplySpeed(enemyComponent, numberFormat);
         ApplyHitPoint(enemyComponent, numberFormat);
+        ApplyActionValue(enemyComponent, numberFormat);
         ApplyActionDelay(enemyComponent, numberFormat);
-        ApplyHitActionValue(enemyComponent, numberFormat);
 
         Initialize();
     }
@@ -116,7 +116,7 @@ public class EnemySelectionController : Controller
         }
     }
 
-    private void ApplyActionDelay(Enemy enemyComponent, NumberFormatInfo numberFormat)
+    private void ApplyActionValue(Enemy enemyComponent, NumberFormatInfo numberFormat)
     {
         if (ActionValueInputField.text != string.Empty)
         {
@@ -124,7 +124,7 @@ public class EnemySelectionController : Controller
         }
     }
 
-    private void ApplyHitActionValue(Enemy enemyComponent, NumberFormatInfo numberFormat)
+    private void ApplyActionDelay(Enemy enemyComponent, NumberFormatInfo numberFormat)
     {
         if (ActionDelayInputField.text != string.Empty)
         {

@@ -84,8 +84,8 @@ public class EquipmentEndPoint : MonoBehaviour
     protected virtual void GetCurrentItem()
     {
         string itemTag = GetEquippedItemTag();
-        string equippedWeaponJson = PlayerPrefs.GetString(itemTag, string.Empty);
-        CurrentItem = Item.CreateFromJson(equippedWeaponJson);
+        string equippedItemJson = PlayerPrefs.GetString(itemTag, string.Empty);
+        CurrentItem = Item.CreateFromJson(equippedItemJson);
     }
 
     public virtual string GetEquippedItemTag()

@@ -72,17 +72,16 @@ public class EquipmentShopPanel : MonoBehaviour
         StatIncrementValueLabel.gameObject.SetActive(false);
         // Compares the shop item with the one saved as equipped in the same item type slot; with
         // nothing saved the comparison uses zero.
-        Item currentItem = Item.CreateFromJson(PlayerPrefs.GetString(BandInventoryController.GetEquippedItemTag((int)CurrentItem.CurrentItemType), string.Empty));
-        float currentAmount = CurrentItem.GetStatValue();
-        float nextAmount = 0;
-        if (currentItem != null)
+        Item equippedItem = Item.CreateFromJson(PlayerPrefs.GetString(BandInventoryController.GetEquippedItemTag((int)CurrentItem.CurrentItemType), string.Empty));
+        float shopItemAmount = CurrentItem.GetStatValue();
+        float equippedAmount = 0;
+        if (equippedItem != null)
         {
-            nextAmount = currentItem.GetStatValue();
+            equippedAmount = equippedItem.GetStatValue();
         }
         // A positive difference means an upgrade, e.g. 12 against an equipped 8 gives 4 and shows
         // the up icon.
-        float result = currentAmount - nextAmount;
-        InitializeStatRankIcon(result);
+        InitializeStatRankIcon(shopItemAmount - equippedAmount);
     }
 
     private void InitializeStatRankIcon(float statValueIncrement)

@@ -139,9 +139,9 @@ public class ExternalEffectsController : Controller
 
 	public void InstantiateExternalEffectIndicator (Sprite icon)
 	{
-		ExternalEffectIndicator indicatorGameObject =
+		ExternalEffectIndicator indicator =
 			Instantiate (ExternalEffectIndicator, ExternalEffectIndicatorLocation.transform.position, Quaternion.identity).GetComponent<ExternalEffectIndicator>();
-		indicatorGameObject.SpriteRenderer.sprite = icon;
+		indicator.SpriteRenderer.sprite = icon;
     }
 
     private IEnumerator InstantiateExternalEffectIndicators()

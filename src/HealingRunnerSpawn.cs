@@ -24,9 +24,9 @@ public class HealingRunnerSpawn : RunnerSpawn
             HitPoint hitPoint = currentPlayerCharacters[i].HitPoint;
 
             // With Value 0.2 and max life 300, the heal is 60.
-            float damage = hitPoint.MaxLife * Value;
+            float healAmount = hitPoint.MaxLife * Value;
 
-            hitPoint.Heal(damage, HealEffect);
+            hitPoint.Heal(healAmount, HealEffect);
         }
     }
 }

@@ -157,8 +157,8 @@ public class HitPoint : MonoBehaviour
 
 		if(particlePrefab != null)
 		{
-			var lifeStealParticle = Instantiate(particlePrefab, transform.position, Quaternion.identity);
-			lifeStealParticle.transform.SetParent(transform);
+			var particle = Instantiate(particlePrefab, transform.position, Quaternion.identity);
+			particle.transform.SetParent(transform);
 		}
 
 		Heal(value);

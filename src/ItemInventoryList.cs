@@ -233,10 +233,10 @@ public class ItemInventoryList : ScriptableObject
         int count = 0;
         for (int i = 0; i < PlayerCharacter.CharacterNames.Length; i++)
         {
-            int temp = Item.GetCurrentItems(PlayerCharacter.CharacterNames[i]).Count;
-            if (count < temp)
+            int itemCount = Item.GetCurrentItems(PlayerCharacter.CharacterNames[i]).Count;
+            if (count < itemCount)
             {
-                count = temp;
+                count = itemCount;
             }
         }
         return count;
@@ -297,11 +297,11 @@ public class ItemInventoryList : ScriptableObject
     /// array is left intact. A pool with fewer than three entries makes the index go out of range.
     /// Duplicate entries in a pool can still produce the same effect twice.
     /// </summary>
-    private ItemEffect[] GetRandomItemEffects(int characterType, int weaponType)
+    private ItemEffect[] GetRandomItemEffects(int characterType, int itemType)
     {
         List<ItemEffect> itemEffects = new List<ItemEffect>();
-        // characterType => weaponType => itemeffect[]
-        List<ItemEffect> itemEffectsList = ItemEffects[characterType][weaponType].ToList<ItemEffect>();
+        // characterType => itemType => itemeffect[]
+        List<ItemEffect> itemEffectsList = ItemEffects[characterType][itemType].ToList<ItemEffect>();
         for (int i = 0; i < ItemEffectsCount; i++)
         {
             int itemEffectIndex = Random.Range(0, itemEffectsList.Count);

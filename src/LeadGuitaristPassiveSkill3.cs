@@ -7,8 +7,8 @@ public class LeadGuitaristPassiveSkill3 : PassivePlayerSkill
         base.Initialize();
 
         // Value is a fraction of the current ActionValue, so 0.1 on 50 adds 5.
-        float actionValue = BattleCharacter.DefaultAction.ActionValue * Value;
+        float actionValueToAdd = BattleCharacter.DefaultAction.ActionValue * Value;
 
-        BattleCharacter.DefaultAction.ActionValue += actionValue;
+        BattleCharacter.DefaultAction.ActionValue += actionValueToAdd;
     }
 }

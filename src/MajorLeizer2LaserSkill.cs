@@ -51,9 +51,9 @@ public class MajorLeizer2LaserSkill : EnemySkill
         // One bullet per current player, each aimed at that player's TargetGetter.
         for (int i = 0; i < players.Count; i++)
         {
-            Projectile p = Instantiate(this.Bullet, this.SpawnPosition.transform.position, Quaternion.identity);
-            p.Target = players[i].DefaultAction.TargetGetterComponent;
-            p.Source = this.BattleCharacter;
+            Projectile projectile = Instantiate(this.Bullet, this.SpawnPosition.transform.position, Quaternion.identity);
+            projectile.Target = players[i].DefaultAction.TargetGetterComponent;
+            projectile.Source = this.BattleCharacter;
         }
     }
 

@@ -157,10 +157,10 @@ public class PlayerCharactersController : Controller
         return CurrentPlayerCharacters[index];
     }
 
-    public void SetCharacterDied(Clicker playerCharacter)
+    public void SetCharacterDied(Clicker clicker)
     {
-        RemovePlayerFromList(playerCharacter);
-        SetCharacterDied(playerCharacter.PlayerCharacter);
+        RemovePlayerFromList(clicker);
+        SetCharacterDied(clicker.PlayerCharacter);
         BattleArchitect.PointerController.Deactivate();
 
         CheckIfGameOver();
@@ -203,10 +203,10 @@ public class PlayerCharactersController : Controller
         DeadPlayerCharacters.RemoveAt(0);
     }
     
-    private void RemovePlayerFromList(Clicker playerCharacter)
+    private void RemovePlayerFromList(Clicker clicker)
     {
-        DeadPlayerCharacters.Add((int)playerCharacter.PlayerCharacter.CurrentCharacterType);
-        CurrentPlayerCharacters.Remove(playerCharacter.PlayerCharacter);
+        DeadPlayerCharacters.Add((int)clicker.PlayerCharacter.CurrentCharacterType);
+        CurrentPlayerCharacters.Remove(clicker.PlayerCharacter);
         characterDeathCount++;
     }
 

@@ -130,16 +130,16 @@ public class RunningInGameEvent : InGameEvent
             yield return null;
         }
         LaneInputController.Deactivate();
-        TestDestroyAllRunnerSpawn();
+        DestroyAllRunnerSpawns();
         yield return StartCoroutine(MiddleBackgroundOffsetCoroutine());
         base.EndEvent();
     }
-    private void TestDestroyAllRunnerSpawn()
+    private void DestroyAllRunnerSpawns()
     {
-        var tagsRunnerSpawns = GameObject.FindGameObjectsWithTag("Runner Spawn");
-        for (int i = 0; i < tagsRunnerSpawns.Length; i++)
+        var runnerSpawns = GameObject.FindGameObjectsWithTag("Runner Spawn");
+        for (int i = 0; i < runnerSpawns.Length; i++)
         {
-            Destroy(tagsRunnerSpawns[i]);
+            Destroy(runnerSpawns[i]);
         }
         RunnerSpawnController.StopSpawn();
     }

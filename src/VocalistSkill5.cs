@@ -29,12 +29,12 @@ public class VocalistSkill5 : VocalistSkill
     {
         base.DelayedEffect();
 
-        GameObject[] hit = GameObject.FindGameObjectsWithTag("Enemy");
+        GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
 
-        for (int i = 0; i < hit.Length; i++)
+        for (int i = 0; i < enemies.Length; i++)
         {
             // Each Enemy-tagged object needs a BattleCharacter, or the next line throws.
-            BattleCharacter battleCharacter = hit[i].GetComponent<BattleCharacter>();
+            BattleCharacter battleCharacter = enemies[i].GetComponent<BattleCharacter>();
 
             battleCharacter.ExternalEffectsController.AddDebuff(SleepExternalEffect);
         }

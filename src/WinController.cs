@@ -202,17 +202,17 @@ public class WinController : BattleController
     /// </summary>
     private IEnumerator CoinRewardCoroutine(int coinReward)
     {
-        int coinRewardStart = 0;
-        CoinRewardValueLabel.text = coinRewardStart.ToString();
+        int shownCoinReward = 0;
+        CoinRewardValueLabel.text = shownCoinReward.ToString();
 
         SkipSecondPanelButton.SetActive(true);
         int coinrRewardCount = coinReward / coinRewardDivider;
         int coinRewardCountIndex = 0;
         while (coinRewardCountIndex < coinRewardDivider)
         {
-            coinRewardStart += coinrRewardCount;
+            shownCoinReward += coinrRewardCount;
             coinRewardCountIndex++;
-            CoinRewardValueLabel.text = coinRewardStart.ToString();
+            CoinRewardValueLabel.text = shownCoinReward.ToString();
             BattleArchitect.SoundEffectsController.PlaySoundEffect(CoinAudioClip);
             // This is a scaled-time wait, so the count stalls while Time.timeScale is 0.
             yield return new WaitForSeconds(CoinAudioClip.length - 0.01f);
