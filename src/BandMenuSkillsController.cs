@@ -268,9 +268,7 @@ public class BandMenuSkillsController : Controller
 
     private int GetPassiveSkillsCount()
     {
-        int passiveSkillCount = GetCurrentAvailablePassiveSkillCount();
-
-        return passiveSkillCount;
+        return GetCurrentAvailablePassiveSkillCount();
     }
 
     public void Reset()

@@ -12,7 +12,6 @@ public class BashChanceIncreaseEffectGetter : ItemEffectGetter {
 	public void Roll() {
 		float probability = 100f * TotalEffectPercentage;
 		// Integer Random.Range excludes its max, so rolls 1–99; 0.25 becomes 25.
-		bool isNextAttackBash = Random.Range(1, 100) <= probability ? true : false;
-		IsNextAttackBash = isNextAttackBash;
+		IsNextAttackBash = Random.Range(1, 100) <= probability ? true : false;
 	}
 }

@@ -109,7 +109,6 @@ public class DJSkillController : Controller
 #else
 	private void DetectMouseDown()
 	{
-            Touch[] touches = Input.touches;
         foreach(Touch touch in Input.touches)
         {
 

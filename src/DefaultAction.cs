@@ -208,8 +208,7 @@ public class DefaultAction : MonoBehaviour
     {
         // Scales from BaseActionValue, so equipment, bonuses and the gauntlet do not affect the
         // level bonus.
-        float ActionValueIncrement = BaseActionValue * (level * PlayerCharacter.statIncrementValue);
-        ActionValue += ActionValueIncrement;
+        ActionValue += BaseActionValue * (level * PlayerCharacter.statIncrementValue);
     }
 
     protected virtual IEnumerator PerformActionCoroutine()

@@ -45,9 +45,8 @@ public class EquippedSkillsController : Controller
 
     private void InitializeActiveSkill2()
     {
-        int skillIndex2 = -1;
         // Slot 1 defaults to -1, so no second skill is equipped unless one was saved.
-        int equippedActiveSkillIndex2 = PlayerPrefs.GetInt(PlayerCharacter.GetCurrentCharacterName() + EquippedPlayerActiveSkillSuffix + 1, skillIndex2);
+        int equippedActiveSkillIndex2 = PlayerPrefs.GetInt(PlayerCharacter.GetCurrentCharacterName() + EquippedPlayerActiveSkillSuffix + 1, -1);
         if (equippedActiveSkillIndex2 > -1)
         {
             EquippedActiveSkills.Add(ActiveSkills[equippedActiveSkillIndex2]);

@@ -36,8 +36,7 @@ public class GCCollector : MonoBehaviour
 
     IEnumerator LoadSceneCoroutine(string sceneName)
     {
-        WaitForEndOfFrame waitForEndFrame = new WaitForEndOfFrame();
-        yield return waitForEndFrame;
+        yield return new WaitForEndOfFrame();
 
         AsyncOperation async = SceneManager.LoadSceneAsync(sceneName);
         AsyncOperation unloader = Resources.UnloadUnusedAssets();

@@ -83,8 +83,7 @@ public class GauntletMenuController : Controller
         {
             return RankPerCount[RankPerCount.Length - 1];
         }
-        int rankPerCount = RankPerCount[index];
-        return rankPerCount;
+        return RankPerCount[index];
     }
 
     private void InitializeTriesCountValueLabel()
@@ -146,9 +145,7 @@ public class GauntletMenuController : Controller
     }
     private bool IsSignedIn()
     {
-        bool isSignedIn = false;
-        isSignedIn = (AN_GoogleSignIn.GetLastSignedInAccount() != null);
-        return isSignedIn;
+        return AN_GoogleSignIn.GetLastSignedInAccount() != null;
     }
     private void SignIn()
     {
@@ -230,8 +227,7 @@ public class GauntletMenuController : Controller
             }
             else
             {
-                int coinGain = BandInventoryController.GetSellCost(item);
-                coin += coinGain;
+                coin += BandInventoryController.GetSellCost(item);
             }
         }
         CoinController.AddCoins(coin);
@@ -256,8 +252,7 @@ public class GauntletMenuController : Controller
         {
             int rank = GetRankPerCount(i);
             Item item = ItemInventoryList.GetRandomItem(startIndex + i);
-            int coinGain = BandInventoryController.GetSellCost(item);
-            coin += coinGain;
+            coin += BandInventoryController.GetSellCost(item);
         }
         CoinController.AddCoins(coin);
         CoinRewardValueLabel.text = coin.ToString();
@@ -272,8 +267,8 @@ public class GauntletMenuController : Controller
         Debug.Log($"items to give: {itemNotAdded} \nType with Slots: {typesWithSlot.Count}");
         while (typesWithSlot.Count > 0 && itemNotAdded != 0)
         {
-            int type = UnityEngine.Random.Range(0, typesWithSlot.Count);
-            int characterType = typesWithSlot[type];
+            int typeIndex = UnityEngine.Random.Range(0, typesWithSlot.Count);
+            int characterType = typesWithSlot[typeIndex];
             itemNotAdded--;
             rankIndex++;
             int rank = GetRankPerCount(rankIndex);
@@ -293,8 +288,7 @@ public class GauntletMenuController : Controller
         CharacterTypeRank characterTypeRank = new CharacterTypeRank();
         characterTypeRank.CharacterType = characterType;
         characterTypeRank.Rank = rank;
-        Item selectedItem = ItemInventoryList.GetRandomItem(characterTypeRank);
-        return selectedItem;
+        return ItemInventoryList.GetRandomItem(characterTypeRank);
     }
     private void AddToRewardInventory(Item item)
     {

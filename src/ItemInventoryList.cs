@@ -277,10 +277,9 @@ public class ItemInventoryList : ScriptableObject
 
     public Item GetRandomAvailableItem(int rank, int availableCharacterCount)
     {
-        int availableCharacterCountMin = 0;
         // The character is drawn from 0 up to availableCharacterCount - 1. A count of 0 or 1
         // always yields the bassist, because Range returns the minimum when both bounds are equal.
-        int characterType = Random.Range(availableCharacterCountMin, availableCharacterCount);
+        int characterType = Random.Range(0, availableCharacterCount);
         int itemType = Random.Range(0, ItemInventoryList.ItemTypeCount);
         return GetItem(characterType, itemType, rank);
     }

@@ -35,7 +35,7 @@ public class RunnerSpawnController : SpawnController
 
     protected override void Spawn(int spawnCount)
     {
-	    var runner = GetSpawnGameObject(spawnCount);
+	    GetSpawnGameObject(spawnCount);
     }
 
 	protected override GameObject GetSpawnGameObject(int spawnCount)

@@ -47,8 +47,7 @@ public class RunningInGameEvent : InGameEvent
         }
         CurrentIncrementCount++;
 
-        float speed = ((BattleArchitect)Architect).BattleBackgroundController.MiddleParallax.XSpeed;
-        ((BattleArchitect)Architect).BattleBackgroundController.MiddleParallax.XSpeed = speed + speedIncrement;
+        ((BattleArchitect)Architect).BattleBackgroundController.MiddleParallax.XSpeed += speedIncrement;
         AddCharacterRunAnimationAnimationSpeed();
         RunnerSpawnController.IncrementDebrisSpeed();
     }

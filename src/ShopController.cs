@@ -301,9 +301,7 @@ public class ShopController : Controller
 
         DateTime savedShopRefreshTimer = DateTime.ParseExact(shopRefreshTimerString, "MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
 
-        float timePassed = (float)(DateTime.Now - savedShopRefreshTimer).TotalSeconds;
-
-        return timePassed;     
+        return (float)(DateTime.Now - savedShopRefreshTimer).TotalSeconds;
     }
 
     private void CheckIfRefresh(float timePassed)
@@ -322,9 +320,7 @@ public class ShopController : Controller
     {
         float timePassed = GetTimePassed();
 
-        int normalizedTimerPassed = (int)(timePassed % ShopRefreshRate);
-
-        return normalizedTimerPassed;
+        return (int)(timePassed % ShopRefreshRate);
     }
 
     /// <summary>
@@ -337,8 +333,6 @@ public class ShopController : Controller
         {
             RefreshCharacterEquipment(i);
         }
-
-        float normalizedTimerPassed = GetNormalizedTimerPassed();
 
         PlayerPrefs.SetString("Shop Refresh Timer", DateTime.Now.AddSeconds(-GetNormalizedTimerPassed()).ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture));
         InitializeEquipments();

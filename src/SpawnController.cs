@@ -66,8 +66,7 @@ public class SpawnController : BattleController
     {
         Vector2 spawnPosition = GetSpawnPosition();
 
-        var enemyGameObject = Instantiate(Spawns[spawnCount].Prefab, spawnPosition, Quaternion.identity);
-        return enemyGameObject;
+        return Instantiate(Spawns[spawnCount].Prefab, spawnPosition, Quaternion.identity);
     }
 
     public virtual void SetSpawnDied()

@@ -28,44 +28,34 @@ public static class TimeUtilities
     public static string SecondsToHoursMinutes(float seconds)
     {   
         TimeSpan timeSpan = TimeSpan.FromSeconds(seconds);
-        string value = string.Empty;
         // Hours excludes whole days: 90000 s (25 h) gives "01h 00m 00s".
-        value = string.Format("{0:D2}h {1:D2}m {2:D2}s", timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds);
-        return value;
+        return string.Format("{0:D2}h {1:D2}m {2:D2}s", timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds);
     }
 
     public static string SecondsToHoursMinutesColomn(float seconds)
     {   
         TimeSpan timeSpan = TimeSpan.FromSeconds(seconds);
-        string value = string.Empty;
-        value = string.Format("{0:D2}:{1:D2}:{2:D2}", timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds);
-        return value;
+        return string.Format("{0:D2}:{1:D2}:{2:D2}", timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds);
     }
 
     public static string SecondsToMinuesSeconds(float seconds)
     {
         TimeSpan timeSpan = TimeSpan.FromSeconds(seconds);
-        string value = string.Empty;
         // Minutes excludes hours: 3700 s gives "01:40".
-        value = string.Format("{0:D2}:{1:D2}", timeSpan.Minutes, timeSpan.Seconds);
-        return value;
+        return string.Format("{0:D2}:{1:D2}", timeSpan.Minutes, timeSpan.Seconds);
 
     }
 
     public static string ToBattleTimerFormat(float seconds)
     {
         TimeSpan timeSpan = TimeSpan.FromSeconds(seconds);
-        string value = string.Empty;
         // Milliseconds/10 gives hundredths: 75.25 s gives "01:15.25".
-        value = string.Format("{0:D2}:{1:D2}.{2:D2}", timeSpan.Minutes, timeSpan.Seconds, timeSpan.Milliseconds/10);
-        return value;
+        return string.Format("{0:D2}:{1:D2}.{2:D2}", timeSpan.Minutes, timeSpan.Seconds, timeSpan.Milliseconds/10);
     }
 
     public static string ToWinBattleFormat(float seconds)
     {
         TimeSpan timeSpan = TimeSpan.FromSeconds(seconds);
-        string value = string.Empty;
-        value = string.Format("{0:D2}:{1:D2}", timeSpan.Minutes, timeSpan.Seconds);
-        return value;
+        return string.Format("{0:D2}:{1:D2}", timeSpan.Minutes, timeSpan.Seconds);
     }
 }
