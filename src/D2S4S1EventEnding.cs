@@ -18,8 +18,7 @@ public class D2S4S1EventEnding : EventAction
             // With an action value of 20, each groupie attacks for 25 and gets 100 life.
             GroupiesDefaultActions[i].SetActionValue(this.BassDefaultAction.ActionValue*attackMultiplier);
             GroupiesDefaultActions[i].SetCooldown(this.BassDefaultAction.Cooldown);
-            // The factor here is the literal 5, the same value as multiplier.
-            GroupiesDefaultActions[i].BattleCharacter.HitPoint.SetLife(this.BassDefaultAction.ActionValue * 5);
+            GroupiesDefaultActions[i].BattleCharacter.HitPoint.SetLife(this.BassDefaultAction.ActionValue * multiplier);
         }
     }
 }

@@ -65,12 +65,12 @@ public class MenuCharacterController : Controller {
     }
     public void AddFiveLevels() {
         int currentLevel = PlayerPrefsConstants.GetCurrentLevel();
-        PlayerPrefs.SetInt("Current Stars", (currentLevel*9) + (4* 9));
+        PlayerPrefs.SetInt("Current Stars", (currentLevel*BandStatsController.StarPerLevel) + (4* BandStatsController.StarPerLevel));
         UnityEngine.SceneManagement.SceneManager.LoadScene(UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
     }
     public void LevelUp(int value) {
         int currentLevel = PlayerPrefsConstants.GetCurrentLevel();
-        PlayerPrefs.SetInt("Current Stars", (currentLevel + value) * 9);
+        PlayerPrefs.SetInt("Current Stars", (currentLevel + value) * BandStatsController.StarPerLevel);
         UnityEngine.SceneManagement.SceneManager.LoadScene(UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
     }
 }

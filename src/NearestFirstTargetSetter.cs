@@ -36,7 +36,7 @@ public class NearestFirstTargetSetter : EnemyTargetSetter
         do
         {
             hit = Physics2D.CircleCast(transform.position, currentRadius, Vector2.zero, 0, BattleCharacter.DefaultAction.TargetLayerMask);
-            currentRadius += 1;
+            currentRadius += radiusIncrement;
             yield return null;
         }
         while (hit.collider == null && currentRadius < radiusLimit);

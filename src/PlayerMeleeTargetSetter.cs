@@ -117,7 +117,7 @@ public class PlayerMeleeTargetSetter : PlayerTargetSetter
         do
         {
             hit = Physics2D.CircleCast(transform.position, currentRadius, Vector2.zero, 0, BattleCharacter.DefaultAction.TargetLayerMask);
-            currentRadius += 1;
+            currentRadius += radiusIncrement;
             yield return null;
         }
         while (IsHitNotViable(hit));

@@ -81,7 +81,7 @@ public class RunningInGameEvent : InGameEvent
     private IEnumerator StartRunnerCoroutine()
     {
         yield return new WaitForEndOfFrame();
-        ((BattleArchitect)Architect).BattleBackgroundController.MiddleParallax.XSpeed = 0.5f;
+        ((BattleArchitect)Architect).BattleBackgroundController.MiddleParallax.XSpeed = backgroundOffsetSpeed;
         yield return new WaitForSeconds(2);
         PlayerCharactersController.SetPlayersMoving();
         LaneInputController.Initialize();

@@ -137,7 +137,7 @@ public class WinController : BattleController
     {
         StopCoroutine(levelUpCoroutine);
         ResetExpStars();
-        int previousStarRemainder = PlayerPrefs.GetInt("Current Stars", 0) % 9;
+        int previousStarRemainder = PlayerPrefs.GetInt("Current Stars", 0) % BandStatsController.StarPerLevel;
         SetExpStars(previousStarRemainder);
         SetCurrentLevel();
         SetLevelUp();
@@ -257,7 +257,7 @@ public class WinController : BattleController
         SetCurrentLevel();
         currentStars = PlayerPrefs.GetInt("Current Stars", 0);
         // Nine stars fill one level bar. For example, a total of 20 shows 2 lit stars.
-        int previousStarRemainder = currentStars % 9;
+        int previousStarRemainder = currentStars % BandStatsController.StarPerLevel;
         SetExpStars(previousStarRemainder);
         CountAchievements();
         SetCurrentExp(previousStarRemainder);
@@ -286,10 +286,10 @@ public class WinController : BattleController
         float startTime = Time.time;
         while (startStarCount < endStarCount)
         {
-            int starIndex = startStarCount % 9;
+            int starIndex = startStarCount % BandStatsController.StarPerLevel;
             ExpStars[starIndex].SetActive(true);
             startStarCount++;
-            if (startStarCount == 9)
+            if (startStarCount == BandStatsController.StarPerLevel)
             {
                 ResetExpStars();
                 SetCurrentLevel();
